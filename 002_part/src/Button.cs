@@ -27,8 +27,7 @@ public class Button : MonoBehaviour {
 	}
 	void OnMouseUpAsButton()
 	{
-		// OnMouseUpAsButton only fires when released over the same collider, so isEnter is not
-		// cleared here.
+		isEnter = false;
 		_tran.localScale -= incrementScale;
 		invoke.Invoke ();
 	}
