@@ -111,6 +111,7 @@ public class EnemyCarMnager : MonoBehaviour
 		{
 			return;
 		}
+		Swipe2 ();
 		// A car counts as passed once it is ten units below the camera and is then moved ahead.
 		Ycam = camTran.position.y -10;
 
