@@ -13,7 +13,8 @@ namespace DG.Tweening
 	public class Tween
 	{
 		internal Sequence parent;
-		internal float duration, elapsed;
+		internal float duration;
+		double elapsed;
 		internal int loops = 1;
 		internal LoopType loopType;
 		internal bool relative;
@@ -31,7 +32,7 @@ namespace DG.Tweening
 		internal bool Advance(float deltaTime)
 		{
 			elapsed += deltaTime;
-			Goto(elapsed);
+			Goto((float)elapsed);
 			return elapsed >= Duration();
 		}
 
