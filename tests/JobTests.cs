@@ -161,11 +161,20 @@ public class JobTests : GameTest
 		Run("wait 2");
 		Assert.True(game.coine > 0);
 		Assert.Equal(game.coine.ToString(), Find("CoinText").GetComponent<TextMesh>().text);
+		game.enabled = false;
+		int score = game.coine;
 		var coin = Find("coin");
-		coin.transform.position = Pos("MainCar");
-		Engine.Frame();
-		Assert.False(coin.activeSelf);
+		for (int i = 0; i < 3; i++)
+		{
+			coin.SetActive(true);
+			coin.transform.position = Pos("MainCar");
+			Engine.Frame();
+			Assert.False(coin.activeSelf);
+			Engine.Frame();
+		}
 		Assert.Contains("col : coin", Printed);
+		Assert.Equal(score + 3, game.coine);
+		Assert.Equal(game.coine.ToString(), Find("CoinText").GetComponent<TextMesh>().text);
 	}
 
 	[Fact]

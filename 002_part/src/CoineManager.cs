@@ -13,7 +13,8 @@ public class CoineManager : MonoBehaviour {
 		if(other.name.Equals("coin"))
 		{
 			Debug.Log ("col : " + other.name);
-			EnemyCarMnager.instanse.CoineIncress ();
+			EnemyCarMnager.instanse.coine++;
+			EnemyCarMnager.instanse.txtCoine.text = EnemyCarMnager.instanse.coine.ToString ();
 			other.gameObject.SetActive (false);
 		}
 
