@@ -68,8 +68,8 @@ public class HomeScreenScript : MonoBehaviour
     void Update()
 
     {
-        // GetKey is true on every frame the key is held, so the back action can repeat while held.
-        if(Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only on the frame the key goes down, so a held key acts once.
+        if(Input.GetKeyDown(KeyCode.Escape))
         {
             if(currntScreenNumber == 0)
             {
