@@ -77,7 +77,7 @@ public class HomeScreenScript : MonoBehaviour
             }
             else if(currntScreenNumber == 1)
             {
-                StartCoroutine(LevelScreenAniamtionOff());
+                StartCoroutine(LevelScreenAnimationOff());
             }
         }
     }
@@ -93,7 +93,7 @@ public class HomeScreenScript : MonoBehaviour
         }
         playTapSound();
         currntScreenNumber = 1;
-        StartCoroutine(LevelScreenAniamtion());
+        StartCoroutine(LevelScreenAnimation());
     }
 
     public void SoundOnOff()
@@ -121,7 +121,7 @@ public class HomeScreenScript : MonoBehaviour
     {
         Debug.Log("Hide LEvel");
         playTapSound();
-        StartCoroutine(LevelScreenAniamtionOff());
+        StartCoroutine(LevelScreenAnimationOff());
     }
     public void LevelClick(int LevelNumber)
     {
@@ -133,7 +133,7 @@ public class HomeScreenScript : MonoBehaviour
 
 
 
-    IEnumerator LevelScreenAniamtion()
+    IEnumerator LevelScreenAnimation()
     {
         playButton.SetActive(false);
         Title.SetActive(false);
@@ -149,7 +149,7 @@ public class HomeScreenScript : MonoBehaviour
     /// Slides both panels out with a 0.5 second stagger and restores the home buttons only after
     /// the second 0.8 second tween has finished.
     /// </summary>
-    IEnumerator LevelScreenAniamtionOff()
+    IEnumerator LevelScreenAnimationOff()
     {
         Level1.DOMoveX(8.0f, 0.8f);
         yield return new WaitForSeconds(0.5f);
@@ -169,12 +169,9 @@ public class HomeScreenScript : MonoBehaviour
         TapAudioSource.Play();
     }
 
-	/// <summary>
-	/// Despite the parameter name, true unmutes every source and false mutes them.
-	/// </summary>
-	public void AudioOnOff(bool isOff)
+	public void AudioOnOff(bool isOn)
 	{
-		if (isOff) 
+		if (isOn) 
 		{
 			for(int i=0;i<AudioSources.Length;i++)
 			{
