@@ -135,49 +135,49 @@ public class EnemyCarMnager : MonoBehaviour
 		// past it so speed rises once per hundred, up to 801.
 		if(coine > 100 && coine < 102)
 		{
-			IncessAllCarSpeed ();
+			IncreaseAllCarSpeed ();
 			coine++;
 		}
 		else if(coine > 200 && coine < 202)
 		{
-			IncessAllCarSpeed ();
+			IncreaseAllCarSpeed ();
 			coine++;
 		}
 		else if(coine > 300 && coine < 302)
 		{
-			IncessAllCarSpeed ();
+			IncreaseAllCarSpeed ();
 			coine++;
 		}
 		else if(coine > 400 && coine < 402)
 		{
-			IncessAllCarSpeed ();
+			IncreaseAllCarSpeed ();
 			coine++;
 		}
 		else if(coine > 500 && coine < 502)
 		{
-			IncessAllCarSpeed ();
+			IncreaseAllCarSpeed ();
 			coine++;
 		}
 		else if(coine > 600 && coine < 602)
 		{
-			IncessAllCarSpeed ();
+			IncreaseAllCarSpeed ();
 			coine++;
 		}
 		else if(coine > 700 && coine < 702)
 		{
-			IncessAllCarSpeed ();
+			IncreaseAllCarSpeed ();
 			coine++;
 		}
 		else if(coine > 800 && coine < 802)
 		{
-			IncessAllCarSpeed ();
+			IncreaseAllCarSpeed ();
 			coine++;
 
 		}
         
 	}
     
-	void IncessAllCarSpeed()
+	void IncreaseAllCarSpeed()
 	{
 		for(int i=0;i< RandomeEnemyCars.Count;i++)
 		{
@@ -231,7 +231,7 @@ public class EnemyCarMnager : MonoBehaviour
 		return randomeTrack;
 	}
 
-	void CoineRepostion()
+	void CoineReposition()
 	{
 	}
 	void RepositionCar(EnemyCar Ecar)
@@ -303,12 +303,12 @@ public class EnemyCarMnager : MonoBehaviour
 	{
 		PlayTapSound ();
 		GUAdManager.instance.ShowInterstitial ();
-		StartCoroutine (LoadLevle(SceneManager.GetActiveScene().buildIndex));
+		StartCoroutine (LoadLevel(SceneManager.GetActiveScene().buildIndex));
 	}
 	public void GoToHome()
 	{
 		PlayTapSound ();
-		StartCoroutine (LoadLevle (1));
+		StartCoroutine (LoadLevel (1));
 	}
 		
 	public void PlayCoineSound()
@@ -332,7 +332,7 @@ public class EnemyCarMnager : MonoBehaviour
 	{
 		tapAudioSource.Play ();
 	}
-	IEnumerator LoadLevle(int level)
+	IEnumerator LoadLevel(int level)
 	{
 		// Waits a second so the tap sound and any interstitial call start before the scene
 		// changes.
