@@ -24,8 +24,8 @@ public class DragCar : MonoBehaviour {
 		if (textSwipe.activeSelf) {
 			textSwipe.SetActive (false);
 		}
-        Vector3 mouseInWordPos = camMain.ScreenToWorldPoint(Input.mousePosition);
-        _tran.position = new Vector3(mouseInWordPos.x, _tran.position.y,_tran.position.z);
+        Vector3 mouseInWorldPos = camMain.ScreenToWorldPoint(Input.mousePosition);
+        _tran.position = new Vector3(mouseInWorldPos.x, _tran.position.y,_tran.position.z);
 		_tran.position = new Vector3 (Mathf.Clamp (_tran.position.x, -2f, 2f), _tran.position.y , _tran.position.z);
 	}
 }

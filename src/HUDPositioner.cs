@@ -53,8 +53,6 @@ public class HUDPositioner : MonoBehaviour
 	/// </summary>
 	public virtual Vector3 CalculateOffset(HUDItem item)
 	{
-		Vector3 offset = Vector3.zero;
-		
 		Transform camTrans = hudCamera.transform;
 		
 		Transform itemTrans = item.hudItem;
@@ -68,58 +66,56 @@ public class HUDPositioner : MonoBehaviour
 		// the camera.
 		float itemProjOnCam = itemCamAngleCos * itemDist;
 		
-		Vector3 camTopLeft = camTrans.position;
-		float camHFOV = (hudCamera.fieldOfView/2) * Mathf.Deg2Rad;
+		Vector3 camPos = camTrans.position;
+		float camHalfFOV = (hudCamera.fieldOfView/2) * Mathf.Deg2Rad;
 		float camAspect = hudCamera.aspect;
 		
 		// Unity's fieldOfView is vertical: at depth 10 with 60 degrees this gives 5.77, and 10.26
 		// wide at 16:9 aspect.
-		float halfCamHeight = itemProjOnCam * Mathf.Tan(camHFOV);
+		float halfCamHeight = itemProjOnCam * Mathf.Tan(camHalfFOV);
 		float halfCamWidth = halfCamHeight * camAspect;
 		
 		Vector3 point = Vector3.zero;
 		
 		if(item.anchor == AnchorPoint.UpperLeft)
 		{
-		    point = camTopLeft - (camTrans.right * halfCamWidth);
+		    point = camPos - (camTrans.right * halfCamWidth);
 		    point += (camTrans.up * halfCamHeight);
 		    point += (camTrans.forward * itemProjOnCam);
 		}
         else if (item.anchor == AnchorPoint.UpperCenter)
         {
-            point = camTopLeft - (camTrans.right * 0);
+            point = camPos - (camTrans.right * 0);
             point += (camTrans.up * halfCamHeight);
             point += (camTrans.forward * itemProjOnCam);
         }
         else if (item.anchor == AnchorPoint.UpperRight)
         {
-            point = camTopLeft + (camTrans.right * halfCamWidth);
+            point = camPos + (camTrans.right * halfCamWidth);
             point += (camTrans.up * halfCamHeight);
             point += (camTrans.forward * itemProjOnCam);
         }
         else if (item.anchor == AnchorPoint.LowerLeft)
 		{
-		    point = camTopLeft - (camTrans.right * halfCamWidth);
+		    point = camPos - (camTrans.right * halfCamWidth);
 		    point -= (camTrans.up * halfCamHeight);
 		    point += (camTrans.forward * itemProjOnCam);
 		}
         else if (item.anchor == AnchorPoint.LowerCenter)
 		{
-		    point = camTopLeft + (camTrans.right * 0);
+		    point = camPos + (camTrans.right * 0);
 		    point -= (camTrans.up * halfCamHeight);
 		    point += (camTrans.forward * itemProjOnCam);
 		}
 		else if (item.anchor == AnchorPoint.LowerRight)
 		{
-		    point = camTopLeft + (camTrans.right * halfCamWidth);
+		    point = camPos + (camTrans.right * halfCamWidth);
 		    point -= (camTrans.up * halfCamHeight);
 		    point += (camTrans.forward * itemProjOnCam);
 		}
 			
 		// The anchor point lies at the item's depth, so the offset has no forward component.
-		offset = itemTrans.position - point;
-		
-		return offset;
+		return itemTrans.position - point;
 	}
 	
 	public virtual void ResetPositions()
@@ -150,11 +146,11 @@ public class HUDPositioner : MonoBehaviour
 		float itemCamAngleCos = Mathf.Cos(itemCamAngle * Mathf.Deg2Rad);
 		float itemProjOnCam = itemCamAngleCos * itemDist;
 		
-		Vector3 camTopLeft = camTrans.position;
-		float camHFOV = (hudCamera.fieldOfView/2) * Mathf.Deg2Rad;
+		Vector3 camPos = camTrans.position;
+		float camHalfFOV = (hudCamera.fieldOfView/2) * Mathf.Deg2Rad;
 		float camAspect = hudCamera.aspect;
 		
-		float halfCamHeight = itemProjOnCam * Mathf.Tan(camHFOV);
+		float halfCamHeight = itemProjOnCam * Mathf.Tan(camHalfFOV);
 		float halfCamWidth = halfCamHeight * camAspect;
 		
 		Vector3 point = Vector3.zero;
@@ -163,37 +159,37 @@ public class HUDPositioner : MonoBehaviour
 		// world position.
 		if(item.anchor == AnchorPoint.UpperLeft)
 		{
-		    point = camTopLeft - (camTrans.right * halfCamWidth);
+		    point = camPos - (camTrans.right * halfCamWidth);
 		    point += (camTrans.up * halfCamHeight);
 		    point += (camTrans.forward * itemProjOnCam);
 		}
         else if (item.anchor == AnchorPoint.UpperCenter)
         {
-            point = camTopLeft - (camTrans.right * 0);
+            point = camPos - (camTrans.right * 0);
             point += (camTrans.up * halfCamHeight);
             point += (camTrans.forward * itemProjOnCam);
         }
         else if (item.anchor == AnchorPoint.UpperRight)
         {
-            point = camTopLeft + (camTrans.right * halfCamWidth);
+            point = camPos + (camTrans.right * halfCamWidth);
             point += (camTrans.up * halfCamHeight);
             point += (camTrans.forward * itemProjOnCam);
         }
         else if (item.anchor == AnchorPoint.LowerLeft)
 		{
-		    point = camTopLeft - (camTrans.right * halfCamWidth);
+		    point = camPos - (camTrans.right * halfCamWidth);
 		    point -= (camTrans.up * halfCamHeight);
 		    point += (camTrans.forward * itemProjOnCam);
 		}
         else if (item.anchor == AnchorPoint.LowerCenter)
 		{
-		    point = camTopLeft + (camTrans.right * 0);
+		    point = camPos + (camTrans.right * 0);
 		    point -= (camTrans.up * halfCamHeight);
 		    point += (camTrans.forward * itemProjOnCam);
 		}
 		else if (item.anchor == AnchorPoint.LowerRight)
 		{
-		    point = camTopLeft + (camTrans.right * halfCamWidth);
+		    point = camPos + (camTrans.right * halfCamWidth);
 		    point -= (camTrans.up * halfCamHeight);
 		    point += (camTrans.forward * itemProjOnCam);
 		}
