@@ -309,7 +309,7 @@ public class JobTests : GameTest
 		Engine.Frame();
 		var coin = Find("CoinText").transform;
 		float halfHeight = 10 * MathF.Tan(MathF.PI / 6);
-		Assert.Equal(100 - halfHeight * 1080 / 1920 + 0.8f, coin.position.x, 3);
+		Assert.Equal(100 - halfHeight * Screen.width / Screen.height + 0.8f, coin.position.x, 3);
 		Assert.Equal(halfHeight - 0.8f, coin.position.y, 3);
 		coin.position += new Vector3(0.5f, 0, 0);
 		Run("send HUD SavePositions");
@@ -325,7 +325,7 @@ public class JobTests : GameTest
 		Load(1);
 		Engine.Frame();
 		Assert.Equal(10, Find("Background").transform.localScale.y);
-		Assert.Equal(10f * 1080 / 1920, Find("Background").transform.localScale.x, 3);
+		Assert.Equal(10f * Screen.width / Screen.height, Find("Background").transform.localScale.x, 3);
 	}
 
 	[Fact]
